@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using MainFormWithIterface;
 
 // Does the host's part: key=value arguments, numbers into d and the rest into s, then one draw.
